@@ -1,0 +1,168 @@
+using Sunny.UI;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using WebView2.DevTools.Dom;
+
+namespace Obsalin
+{
+    public partial class FrmEdgepropMyX : FrmWithCallBack
+    {
+        public async Task RunProsesInformation()
+        {
+            int resumeStep = 0;
+            DataList itemList = new DataList();
+            try
+            {
+                if (IsDevelopment)
+                {
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("Fؼؼةص.", 1629766168), global::Module1.SERT("Fإدإوإأ؛؛س/ؼف ؽط2ؽلً لغةؼ شدإ+ض++0ص/ؽس7ؼكلؾئ؟؝هؽثًٌٍأصج؟كث؟ؾص؝ؿف؟ؾف؟هت؟ؾف؟ًم؟ؾف؟ٍو؟ؾف؟ث،؟ؾف؟أآ؟ؾف؟لا؟ؾف؟ه", 871715119));
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("Fؼؼةص.", 209574038), global::Module1.SERT("Fإدإوإأ؛؛س/ؼف ؽط5 ش+ا جؼثإ;ٍؾكهؿهةٌق؟ثً؟أا؟وذةؽثإ;ا؟؟ثً؟أا؟وذةؽثإ;ؼةػ؟ؽطئد؟له؟لكل؟لكق؟ٌهأه", 1627234320));
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("Fؼؼةص.", 118982505), global::Module1.SERT("F،.ؼؽفص ؿؼط/.،8ر/ؕ2:9= ؼفإ8ق؟لاً؟أهصج؟نو؟ؾف؟أوت؟ػث؟ثف؟أوم;لۃୀศะଧୃɷࢢࣁ߯;٣ٌຑ;٣ٌຑຂິอ;٣ٌຑຂに;٣ٌຑຂශི;٣ٌຑ&&&07ήRҖԚՆƆ:ҌϟԚׄҗ˂؊؍ɲφАՂܒ߄;قࠈܣߌࣙ;is-showprogressክո༸ઽ;is-showprogressຎມ࠹;࡙ߎ˂;", 1967638765));
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("݆ݤݵݍݨݲݵݞݏݠݬݤݑݳݮݥݴݢݵ", 1681786625), global::Module1.SERT("", 1801669163));
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("", 1980762754), global::Module1.SERT("ﰐﰑﱟﱥﱝﱑﱐﱊﱟﱗﱐﱍﰖﱾﱝﱒﱟﱍﱍﰒﰙﱊﱛﱆﱊﰙﰗﱣ", 1089207358));
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("", 2016055061), global::Module1.SERT("", 250902373));
+                    App.IsiListKode(ToolId, 201, global::Module1.SERT("શઔઅઽઘંઅમડઐખઘટખિઔઉઅ", 2042759921), global::Module1.SERT("﷏﷎﷎ﶀﶺﶕﶄﶙﶕ﷉﷈\uFDDCﷆﶚﶱﶀﶆﶄﶨﶏﶜﷆﶼ", 2119368161));
+                }
+                string elementPath = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԔԨԪԪԆԯԫԄԿԱԭԅԠէԲ", 1903747906));
+                if (global::Extensions.IsNullOrEmpty(elementPath))
+                {
+                    elementPath = global::Module1.SERT("฀฀๻๸๸ไฺ๧๤๹๨๬๣๸ฮ๿ู๼ฺ๼๼ฯ๴๹ใ๾ๆ๴ฮ๰๱๼ๆ๸๴๸๽๱ู", 137453289);
+                }
+                string elementTag = App.ProsesCode(ToolId, global::Module1.SERT("Üđ:Ėė", 274791058));
+                if (global::Extensions.IsNullOrEmpty(elementTag))
+                {
+                    elementTag = global::Module1.SERT("፯፮፮ጥጨጷጚጢጮጯጵጠጨጯጲ፩ጁጢጭጠጲጲ፭፦ጧጤጠጵጴጳጤጥ፬ጭጨጲጵጨጯጦ፬ጢጠጳጥ፦፨ጜ", 1692930881);
+                }
+                string elementId = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԩԯԶԫԨԻԲ", 2011323437));
+                if (global::Extensions.IsNullOrEmpty(elementId))
+                {
+                    elementId = global::Module1.SERT("。ه*-1 ย-/12-", 2066150028);
+                }
+                string className = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:Ԥԯԅԃԅԫԯԏ", 331654843));
+                if (global::Extensions.IsNullOrEmpty(className))
+                {
+                    className = global::Module1.SERT("3-789 /2 ,40 -87", 1746299867);
+                }
+                string label = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԿԵԫԩԨԯԲԯԠԯ", 304112919));
+                if (global::Extensions.IsNullOrEmpty(label))
+                {
+                    label = global::Module1.SERT("Բ،ً،ٍهً 54,؟ة+580ق", 1501378796);
+                }
+                string value = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԟԱԫԪԴԯԥԨԩԥԾԫԣԼԼԯԸԩԥԿԯԪԫՀ", 1307143804));
+                if (global::Extensions.IsNullOrEmpty(value))
+                {
+                    value = global::Module1.SERT("/𨝕𨝏𨝠𨝟𨝐 ऍअआष् :/ऍछओ॥ऋओऋ क़ञ५ता/ड़-घएञञॎञॆक़ाॐ५षऍॕॐ५ञपॣपपऎपऌञ क़ͬʜϗ", 760074848);
+                }
+                string text = App.ProsesCode(ToolId, global::Module1.SERT("ᒐᒙᑳᑯᑴ࡫ɿ࠳࠽ޫ޵ޤަݔ.ݳ޶ަݸ", 1349843308));
+                if (global::Extensions.IsNullOrEmpty(text))
+                {
+                    text = global::Module1.SERT("·ΆΆυπϲϊφχϝψπχϚ\u0381ϩϊυψϚϚ΅ΎψϊϝπϟόΎ\u0380ϴΆψϲϊφχϝψπχϚ\u0381ϩϊυψϚϚ΅ΎϙψώόΎ\u0380ϴ", 817431465);
+                }
+                while (true)
+                {
+                    await Task.Delay(5000);
+                    resumeStep = 2;
+                    WebView2.DevTools.Dom.HtmlElement root = await WebView2Helper.FindElementSafe(Driver, elementPath, true);
+                    resumeStep = 3;
+                    WebView2.DevTools.Dom.HtmlElement[] candidates = await root.XPathAsync(elementTag);
+                    WebView2.DevTools.Dom.HtmlElement[] matches = await root.XPathAsync(elementId);
+                    WebView2.DevTools.Dom.HtmlElement[] siblings = candidates.Length != 0 ? candidates : matches.Length != 0 ? matches : null;
+                    if (siblings == null || siblings.Length == 0)
+                    {
+                        AddLog(global::Module1.SERT("", 399046312), global::Module1.SERT("◁◶◶◫◶", 1488463236), true);
+                        return;
+                    }
+                    resumeStep = 4;
+                    foreach (WebView2.DevTools.Dom.HtmlElement current in siblings)
+                    {
+                        if (Session.Targets.Count < Session.TargetLimit)
+                        {
+                            await current.EvaluateFunctionAsync(global::Module1.SERT("a&#$*2**<\u001a,67\u001b# ,67:$,2*67", 156426969));
+                            resumeStep = 5;
+                            dynamic[] argsFirst = await WaitForElementWithTimeout(current, className, 10000);
+                            if (argsFirst == null || argsFirst.Length == 0)
+                            {
+                                AddLog(global::Module1.SERT("ϵυϹυϧϥϱϡ", 1488270567), global::Module1.SERT("ﲢﲕﲕﲈﲕ", 1214053607), true);
+                                continue;
+                            }
+                            itemList.Name = await argsFirst[0].ClickAsync<string>(global::Module1.SERT("", 156408094), argsFirst[0]);
+                            dynamic[] argsSecond = await WaitForElementWithTimeout(current, label, 10000);
+                            if (argsSecond == null || argsSecond.Length == 0)
+                            {
+                                AddLog(global::Module1.SERT("檝椐椐梐椐", 370893938), global::Module1.SERT("ᒶᒁᒁᒜᒁ", 1468667123), true);
+                                continue;
+                            }
+                            itemList.Url = await argsSecond[0].Attribute<string>(global::Module1.SERT("", 1848253222), argsSecond[0]);
+                            resumeStep = 7;
+                            if (!string.IsNullOrEmpty(itemList.Name))
+                            {
+                                resumeStep = 8;
+                                string extId = "";
+                                extId = itemList.Url;
+                                if (Session.Targets.Where((LeadTarget _w_) => _w_.ExtId.Equals(extId)).Count() == 0)
+                                {
+                                    Session.Targets.Add(new LeadTarget(extId, itemList.Name, itemList.Url, ToolCode, Session.SearchKeyword));
+                                }
+                            }
+                        }
+                    }
+                    resumeStep = 9;
+                    if (Session.IsDebug)
+                    {
+                        AddLog(string.Format(global::Module1.SERT("࿔࿨࿹࿗࿸ཧ༧࿴࿶࿷࿚࿽࿽࿫࿦࿶࿷࿶࿪࿡࿶࿪࿻࿧࿺࿸࿭࿪࿺࿹࿚࿥࿸࿨࿢࿶࿽࿚࿱࿲࿽࿩࿥࿅࿵࿪࿸࿲࿳࿵࿥࿍࿙࿵࿘࿏࿭࿦࿲࿬࿨࿹࿼࿓࿖࿓࿨࿨࿨࿨࿨࿨࿸࿢࿨࿸࿠࿢࿨࿲࿳࿷", 1355456942), Session.Page, siblings.Length, Session.Targets.Count), global::Module1.SERT("泻泜泔泝", 2048224434), true);
+                    }
+                    resumeStep = 11;
+                    if (Session.Targets.Count < Session.TargetLimit)
+                    {
+                        resumeStep = 12;
+                        WebView2.DevTools.Dom.HtmlElement header = await WebView2Helper.FindElementSafe(Driver, value, true);
+                        if (header != null)
+                        {
+                            WebView2.DevTools.Dom.HtmlElement[] found = await header.XPathAsync(text);
+                            if (found.Length > 0)
+                            {
+                                resumeStep = 13;
+                                string name = await found[0].EvaluateFunctionAsync<string>(global::Module1.SERT("\u001c\u00178\u001a88\u0017.\u0018/<\u0011,\u0017-=", 1448474222), found[0]);
+                                if (name != null)
+                                {
+                                    resumeStep = 14;
+                                    int count = int.Parse(name) + 1;
+                                    name = count.ToString();
+                                    resumeStep = 15;
+                                    string href = App.ProsesCode(ToolId, global::Module1.SERT("Ƒƒήʊ̛̛:ЛЛЫʗ˟˗ʓ̝˟͏͑̓ͅ΍ʒ̝˛̐̌̕̚ʍ˨˨̝ʔ˅ʝέΊʌ", 90752339));
+                                    if (global::Extensions.IsNullOrEmpty(href))
+                                    {
+                                        href = global::Module1.SERT("ݽݲݲݷݲ", 284984740) + name + global::Module1.SERT("힡ퟛ", 550295430);
+                                    }
+                                    else
+                                    {
+                                        href = href.Replace(global::Module1.SERT("杭杲杩晧晶晼晨晡晠晳晢晹瞭瞲睰盦盟眶眰睪睲睳睧睧睧睧睧睧睧矾睫睫睾睰睩睫睳睶睩睪睧眾睵睩睭睫睧睳睩睤眽睭睪睹睲睩睫睴眿仠佹佶佱佰佶侭佹", 274763924), name);
+                                    }
+                                    WebView2.DevTools.Dom.HtmlElement[] nodes = await header.XPathAsync(href);
+                                    if (nodes.Length > 0)
+                                    {
+                                        resumeStep = 16;
+                                        await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("⁳⁐⁁⁕⁑⁽⁆⁕⁅⁅⁳⁎⁍", 714291546));
+                                        int resumeCode = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                                        await Task.Delay(resumeCode * 1000);
+                                        await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("හඁගඟඁහඏෂ\u0DCD\u0DC8ෂ්ඉඈ", 610471329));
+                                        Session.Page++;
+                                        continue;
+                                    }
+                                    AddLog(Sunny.UI.BaseConfig<CT>.Current.LimitResults, global::Module1.SERT("഼ഛഓച", 251530613), true);
+                                }
+                            }
+                        }
+                    }
+                    break;
+                }
+            }
+            catch (Exception failure)
+            {
+                AddLog(string.Format(global::Module1.SERT("㋓㋱㋠㋘㋽㋧㋠㊴㋯㊤㋩㊴㊮㊴㋯㊥㋩", 1032729236), resumeStep, failure.Message), global::Module1.SERT("搻搌搌搑搌", 1632855166), true);
+            }
+        }
+    }
+}
