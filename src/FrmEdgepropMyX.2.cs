@@ -17,7 +17,7 @@ namespace Obsalin
 
 
       
-      async Task<dynamic[]> QuerySelector(dynamic parentElement, string selector, int timeoutMs = 1000)
+      async Task<dynamic[]> WaitForElementWithTimeout(dynamic parentElement, string selector, int timeoutMs = 1000)
       {
          DateTime last = DateTime.Now;
 

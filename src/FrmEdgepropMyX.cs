@@ -9,6 +9,30 @@ namespace Obsalin
 {
     public partial class FrmEdgepropMyX : FrmWithCallBack
     {
+        private readonly string startUrl;
+
+        public FrmEdgepropMyX(string startUrl)
+        {
+            InitializeComponent();
+            this.startUrl = startUrl;
+            ToolId = 1;
+            ToolCode = global::Module1.SERT("啷啶啵啷啢啠啽啢啿啫", 1306613042);
+            Session = new AppSession(ToolCode, Text, new AppSettings());
+        }
+
+        private async void FrmEdgepropMyX_Load(object sender, EventArgs e)
+        {
+            await webView.EnsureCoreWebView2Async();
+            webView.CoreWebView2.Navigate(startUrl);
+            Driver = await webView.CoreWebView2.CreateDevToolsContextAsync();
+        }
+
+        private async void btnStart_Click(object sender, EventArgs e)
+        {
+            await RunProsesInformation();
+            dgvTargets.DataSource = Session.Targets.ToList();
+        }
+
         public async Task RunProsesInformation()
         {
             int resumeStep = 0;
