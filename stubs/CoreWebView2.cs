@@ -23,7 +23,7 @@ namespace Microsoft.Web.WebView2.Core
             Address = Uri.TryCreate(uri, UriKind.Absolute, out address) ? address : new Uri(Path.GetFullPath(uri));
             try
             {
-                Document = new HtmlWeb().Load(Address);
+                Document = new HtmlWeb().Load(Address.IsFile ? Address.LocalPath : Address.AbsoluteUri);
             }
             catch (WebException)
             {
