@@ -25,7 +25,7 @@ namespace Obsalin
          {
             try
             {
-               dynamic resultElement = await parentElement.QuerySelector(selector);
+               dynamic resultElement = await parentElement.XPathAsync(selector);
                if (resultElement != null && resultElement.Length > 0) return resultElement;
             }
             catch

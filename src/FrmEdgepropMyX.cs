@@ -52,7 +52,7 @@ namespace Obsalin
                 string elementPath = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԔԨԪԪԆԯԫԄԿԱԭԅԠէԲ", 1903747906));
                 if (global::Extensions.IsNullOrEmpty(elementPath))
                 {
-                    elementPath = global::Module1.SERT("฀฀๻๸๸ไฺ๧๤๹๨๬๣๸ฮ๿ู๼ฺ๼๼ฯ๴๹ใ๾ๆ๴ฮ๰๱๼ๆ๸๴๸๽๱ู", 137453289);
+                    elementPath = global::Module1.SERT("廆廆庍庀废庲床庆庇庝庈庀庇庚廁庩床庅庈庚庚廅廎庅庀庚庝庀庇庎廄庅庀庚庝廎廀庴", 137453289);
                 }
                 string elementTag = App.ProsesCode(ToolId, global::Module1.SERT("Üđ:Ėė", 274791058));
                 if (global::Extensions.IsNullOrEmpty(elementTag))
@@ -62,27 +62,27 @@ namespace Obsalin
                 string elementId = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԩԯԶԫԨԻԲ", 2011323437));
                 if (global::Extensions.IsNullOrEmpty(elementId))
                 {
-                    elementId = global::Module1.SERT("。ه*-1 ย-/12-", 2066150028);
+                    elementId = global::Module1.SERT("\uf2a2\uf2a3\uf2a3\uf2e8\uf2e5\uf2fa\uf2d7\uf2ef\uf2e3\uf2e2\uf2f8\uf2ed\uf2e5\uf2e2\uf2ff\uf2a4\uf2cc\uf2ef\uf2e0\uf2ed\uf2ff\uf2ff\uf2a0\uf2ab\uf2e0\uf2e5\uf2ff\uf2f8\uf2e5\uf2e2\uf2eb\uf2a1\uf2ef\uf2ed\uf2fe\uf2e8\uf2ab\uf2a5\uf2d1", 2066150028);
                 }
                 string className = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:Ԥԯԅԃԅԫԯԏ", 331654843));
                 if (global::Extensions.IsNullOrEmpty(className))
                 {
-                    className = global::Module1.SERT("3-789 /2 ,40 -87", 1746299867);
+                    className = global::Module1.SERT("毵毴殺殀殸殴段殯殺殲段殨毳殛殸殷殺殨殨毷毼殯殾殣殯毼毲殆", 1746299867);
                 }
                 string label = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԿԵԫԩԨԯԲԯԠԯ", 304112919));
                 if (global::Extensions.IsNullOrEmpty(label))
                 {
-                    label = global::Module1.SERT("Բ،ً،ٍهً 54,؟ة+580ق", 1501378796);
+                    label = global::Module1.SERT("㣂㣃㣃㢍㢷㢬㢄㢞㢉㢊㢱", 1501378796);
                 }
                 string value = App.ProsesCode(ToolId, global::Module1.SERT("ԤԯԅԃԅԫԯԏÜ:ԟԱԫԪԴԯԥԨԩԥԾԫԣԼԼԯԸԩԥԿԯԪԫՀ", 1307143804));
                 if (global::Extensions.IsNullOrEmpty(value))
                 {
-                    value = global::Module1.SERT("/𨝕𨝏𨝠𨝟𨝐 ऍअआष् :/ऍछओ॥ऋओऋ क़ञ५ता/ड़-घएञञॎञॆक़ाॐ५षऍॕॐ५ञपॣपपऎपऌञ क़ͬʜϗ", 760074848);
+                    value = global::Module1.SERT("퉏퉏툕툌툻툃툏툎툔툁툉툎툓퉈툠툃툌툁툓툓퉌퉇툐툁툇툉툎툁툔툉툏툎퉇퉉툽", 760074848);
                 }
                 string text = App.ProsesCode(ToolId, global::Module1.SERT("ᒐᒙᑳᑯᑴ࡫ɿ࠳࠽ޫ޵ޤަݔ.ݳ޶ަݸ", 1349843308));
                 if (global::Extensions.IsNullOrEmpty(text))
                 {
-                    text = global::Module1.SERT("·ΆΆυπϲϊφχϝψπχϚ\u0381ϩϊυψϚϚ΅ΎψϊϝπϟόΎ\u0380ϴΆψϲϊφχϝψπχϚ\u0381ϩϊυψϚϚ΅ΎϙψώόΎ\u0380ϴ", 817431465);
+                    text = global::Module1.SERT("·ΆΆυπϲϊφχϝψπχϚ\u0381ϩϊυψϚϚ΅ΎψϊϝπϟόΎ\u0380ϴ", 817431465);
                 }
                 while (true)
                 {
@@ -95,7 +95,7 @@ namespace Obsalin
                     WebView2.DevTools.Dom.HtmlElement[] siblings = candidates.Length != 0 ? candidates : matches.Length != 0 ? matches : null;
                     if (siblings == null || siblings.Length == 0)
                     {
-                        AddLog(global::Module1.SERT("", 399046312), global::Module1.SERT("◁◶◶◫◶", 1488463236), true);
+                        AddLog(global::Module1.SERT("\uf6e6\uf6c7\uf688\uf6c4\uf6c1\uf6db\uf6dc\uf6c1\uf6c6\uf6cf\uf688\uf6ce\uf6c7\uf6dd\uf6c6\uf6cc", 399046312), global::Module1.SERT("◁◶◶◫◶", 1488463236), true);
                         return;
                     }
                     resumeStep = 4;
@@ -103,22 +103,22 @@ namespace Obsalin
                     {
                         if (Session.Targets.Count < Session.TargetLimit)
                         {
-                            await current.EvaluateFunctionAsync(global::Module1.SERT("a&#$*2**<\u001a,67\u001b# ,67:$,2*67", 156426969));
+                            await current.EvaluateFunctionAsync(global::Module1.SERT("\ue2bc\ue2f9\ue2e4\ue2e7\ue2f9\ue2bc\ue2f7\ue2aa\ue2ba\ue2ab\ue2b6\ue2b5\ue2b5\ue290\ue2b7\ue2ad\ue2b6\ue28f\ue2b0\ue2bc\ue2ae\ue2f1\ue2f0", 156426969));
                             resumeStep = 5;
                             dynamic[] argsFirst = await WaitForElementWithTimeout(current, className, 10000);
                             if (argsFirst == null || argsFirst.Length == 0)
                             {
-                                AddLog(global::Module1.SERT("ϵυϹυϧϥϱϡ", 1488270567), global::Module1.SERT("ﲢﲕﲕﲈﲕ", 1214053607), true);
+                                AddLog(global::Module1.SERT("㒩㒆㒊㒂㓇㒉㒈㒓㓇㒁㒈㒒㒉㒃", 1488270567), global::Module1.SERT("ﲢﲕﲕﲈﲕ", 1214053607), true);
                                 continue;
                             }
-                            itemList.Name = await argsFirst[0].ClickAsync<string>(global::Module1.SERT("", 156408094), argsFirst[0]);
+                            itemList.Name = await argsFirst[0].EvaluateFunctionAsync<string>(global::Module1.SERT("饻餾餣餠餾饻餰饷饰饰饻饬饊饻饦饪", 156408094), argsFirst[0]);
                             dynamic[] argsSecond = await WaitForElementWithTimeout(current, label, 10000);
                             if (argsSecond == null || argsSecond.Length == 0)
                             {
-                                AddLog(global::Module1.SERT("檝椐椐梐椐", 370893938), global::Module1.SERT("ᒶᒁᒁᒜᒁ", 1468667123), true);
+                                AddLog(global::Module1.SERT("搧搀搞摒搜搝搆摒搔搝搇搜搖", 370893938), global::Module1.SERT("ᒶᒁᒁᒜᒁ", 1468667123), true);
                                 continue;
                             }
-                            itemList.Url = await argsSecond[0].Attribute<string>(global::Module1.SERT("", 1848253222), argsSecond[0]);
+                            itemList.Url = await argsSecond[0].EvaluateFunctionAsync<string>(global::Module1.SERT("ᭃᬆᬛᬘᬆᭃᬈ\u1b4e᭔ᭃᭀ", 1848253222), argsSecond[0]);
                             resumeStep = 7;
                             if (!string.IsNullOrEmpty(itemList.Name))
                             {
@@ -135,7 +135,7 @@ namespace Obsalin
                     resumeStep = 9;
                     if (Session.IsDebug)
                     {
-                        AddLog(string.Format(global::Module1.SERT("࿔࿨࿹࿗࿸ཧ༧࿴࿶࿷࿚࿽࿽࿫࿦࿶࿷࿶࿪࿡࿶࿪࿻࿧࿺࿸࿭࿪࿺࿹࿚࿥࿸࿨࿢࿶࿽࿚࿱࿲࿽࿩࿥࿅࿵࿪࿸࿲࿳࿵࿥࿍࿙࿵࿘࿏࿭࿦࿲࿬࿨࿹࿼࿓࿖࿓࿨࿨࿨࿨࿨࿨࿸࿢࿨࿸࿠࿢࿨࿲࿳࿷", 1355456942), Session.Page, siblings.Length, Session.Targets.Count), global::Module1.SERT("泻泜泔泝", 2048224434), true);
+                        AddLog(string.Format(global::Module1.SERT("ꇩꇋꇚꇢꇇꇝꇚꆎꇞꇏꇉꇋꆎꇕꆞꇓꆎꆔꆎꇕꆟꇓꆎꇇꇚꇋꇃꇝꆂꆎꇕꆜꇓꆎꇚꇏꇜꇉꇋꇚꇝ", 1355456942), Session.Page, siblings.Length, Session.Targets.Count), global::Module1.SERT("泻泜泔泝", 2048224434), true);
                     }
                     resumeStep = 11;
                     if (Session.Targets.Count < Session.TargetLimit)
@@ -148,7 +148,7 @@ namespace Obsalin
                             if (found.Length > 0)
                             {
                                 resumeStep = 13;
-                                string name = await found[0].EvaluateFunctionAsync<string>(global::Module1.SERT("\u001c\u00178\u001a88\u0017.\u0018/<\u0011,\u0017-=", 1448474222), found[0]);
+                                string name = await found[0].EvaluateFunctionAsync<string>(global::Module1.SERT("\uf60b\uf64e\uf653\uf650\uf64e\uf60b\uf640\uf607\uf600\uf600\uf60b\uf61c\uf63a\uf60b\uf616\uf61a", 1448474222), found[0]);
                                 if (name != null)
                                 {
                                     resumeStep = 14;
@@ -158,7 +158,7 @@ namespace Obsalin
                                     string href = App.ProsesCode(ToolId, global::Module1.SERT("Ƒƒήʊ̛̛:ЛЛЫʗ˟˗ʓ̝˟͏͑̓ͅ΍ʒ̝˛̐̌̕̚ʍ˨˨̝ʔ˅ʝέΊʌ", 90752339));
                                     if (global::Extensions.IsNullOrEmpty(href))
                                     {
-                                        href = global::Module1.SERT("ݽݲݲݷݲ", 284984740) + name + global::Module1.SERT("힡ퟛ", 550295430);
+                                        href = global::Module1.SERT("薊薋薋藅藿藐藁藜藐薌薍薙薃", 284984740) + name + global::Module1.SERT("힡ퟛ", 550295430);
                                     }
                                     else
                                     {
@@ -168,7 +168,7 @@ namespace Obsalin
                                     if (nodes.Length > 0)
                                     {
                                         resumeStep = 16;
-                                        await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("⁳⁐⁁⁕⁑⁽⁆⁕⁅⁅⁳⁎⁍", 714291546));
+                                        await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("㤿㥺㥧㥤㥺㤿㥴㤩㤹㤨㤵㤶㤶㤓㤴㤮㤵㤌㤳㤿㤭㥲㥳", 714291546));
                                         int resumeCode = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
                                         await Task.Delay(resumeCode * 1000);
                                         await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("හඁගඟඁහඏෂ\u0DCD\u0DC8ෂ්ඉඈ", 610471329));
