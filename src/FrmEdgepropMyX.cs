@@ -105,27 +105,27 @@ namespace Obsalin
                         {
                             await current.EvaluateFunctionAsync(global::Module1.SERT("\ue2bc\ue2f9\ue2e4\ue2e7\ue2f9\ue2bc\ue2f7\ue2aa\ue2ba\ue2ab\ue2b6\ue2b5\ue2b5\ue290\ue2b7\ue2ad\ue2b6\ue28f\ue2b0\ue2bc\ue2ae\ue2f1\ue2f0", 156426969));
                             resumeStep = 5;
-                            dynamic[] argsFirst = await WaitForElementWithTimeout(current, className, 10000);
-                            if (argsFirst == null || argsFirst.Length == 0)
+                            dynamic[] nameElements = await WaitForElementWithTimeout(current, className, 10000);
+                            if (nameElements == null || nameElements.Length == 0)
                             {
                                 AddLog(global::Module1.SERT("㒩㒆㒊㒂㓇㒉㒈㒓㓇㒁㒈㒒㒉㒃", 1488270567), global::Module1.SERT("ﲢﲕﲕﲈﲕ", 1214053607), true);
                                 continue;
                             }
-                            itemList.Name = await argsFirst[0].EvaluateFunctionAsync<string>(global::Module1.SERT("饻餾餣餠餾饻餰饷饰饰饻饬饊饻饦饪", 156408094), argsFirst[0]);
-                            dynamic[] argsSecond = await WaitForElementWithTimeout(current, label, 10000);
-                            if (argsSecond == null || argsSecond.Length == 0)
+                            itemList.Name = await nameElements[0].EvaluateFunctionAsync<string>(global::Module1.SERT("饻餾餣餠餾饻餰饷饰饰饻饬饊饻饦饪", 156408094), nameElements[0]);
+                            dynamic[] linkElements = await WaitForElementWithTimeout(current, label, 10000);
+                            if (linkElements == null || linkElements.Length == 0)
                             {
                                 AddLog(global::Module1.SERT("搧搀搞摒搜搝搆摒搔搝搇搜搖", 370893938), global::Module1.SERT("ᒶᒁᒁᒜᒁ", 1468667123), true);
                                 continue;
                             }
-                            itemList.Url = await argsSecond[0].EvaluateFunctionAsync<string>(global::Module1.SERT("ᭃᬆᬛᬘᬆᭃᬈ\u1b4e᭔ᭃᭀ", 1848253222), argsSecond[0]);
+                            itemList.Url = await linkElements[0].EvaluateFunctionAsync<string>(global::Module1.SERT("ᭃᬆᬛᬘᬆᭃᬈ\u1b4e᭔ᭃᭀ", 1848253222), linkElements[0]);
                             resumeStep = 7;
                             if (!string.IsNullOrEmpty(itemList.Name))
                             {
                                 resumeStep = 8;
                                 string extId = "";
                                 extId = itemList.Url;
-                                if (Session.Targets.Where((LeadTarget _w_) => _w_.ExtId.Equals(extId)).Count() == 0)
+                                if (Session.Targets.Where(target => target.ExtId.Equals(extId)).Count() == 0)
                                 {
                                     Session.Targets.Add(new LeadTarget(extId, itemList.Name, itemList.Url, ToolCode, Session.SearchKeyword));
                                 }
@@ -148,29 +148,28 @@ namespace Obsalin
                             if (found.Length > 0)
                             {
                                 resumeStep = 13;
-                                string name = await found[0].EvaluateFunctionAsync<string>(global::Module1.SERT("\uf60b\uf64e\uf653\uf650\uf64e\uf60b\uf640\uf607\uf600\uf600\uf60b\uf61c\uf63a\uf60b\uf616\uf61a", 1448474222), found[0]);
-                                if (name != null)
+                                string pageNumber = await found[0].EvaluateFunctionAsync<string>(global::Module1.SERT("\uf60b\uf64e\uf653\uf650\uf64e\uf60b\uf640\uf607\uf600\uf600\uf60b\uf61c\uf63a\uf60b\uf616\uf61a", 1448474222), found[0]);
+                                if (pageNumber != null)
                                 {
                                     resumeStep = 14;
-                                    int count = int.Parse(name) + 1;
-                                    name = count.ToString();
+                                    pageNumber = (int.Parse(pageNumber) + 1).ToString();
                                     resumeStep = 15;
                                     string href = App.ProsesCode(ToolId, global::Module1.SERT("Ƒƒήʊ̛̛:ЛЛЫʗ˟˗ʓ̝˟͏͑̓ͅ΍ʒ̝˛̐̌̕̚ʍ˨˨̝ʔ˅ʝέΊʌ", 90752339));
                                     if (global::Extensions.IsNullOrEmpty(href))
                                     {
-                                        href = global::Module1.SERT("薊薋薋藅藿藐藁藜藐薌薍薙薃", 284984740) + name + global::Module1.SERT("힡ퟛ", 550295430);
+                                        href = global::Module1.SERT("薊薋薋藅藿藐藁藜藐薌薍薙薃", 284984740) + pageNumber + global::Module1.SERT("힡ퟛ", 550295430);
                                     }
                                     else
                                     {
-                                        href = href.Replace(global::Module1.SERT("杭杲杩晧晶晼晨晡晠晳晢晹瞭瞲睰盦盟眶眰睪睲睳睧睧睧睧睧睧睧矾睫睫睾睰睩睫睳睶睩睪睧眾睵睩睭睫睧睳睩睤眽睭睪睹睲睩睫睴眿仠佹佶佱佰佶侭佹", 274763924), name);
+                                        href = href.Replace(global::Module1.SERT("杭杲杩晧晶晼晨晡晠晳晢晹瞭瞲睰盦盟眶眰睪睲睳睧睧睧睧睧睧睧矾睫睫睾睰睩睫睳睶睩睪睧眾睵睩睭睫睧睳睩睤眽睭睪睹睲睩睫睴眿仠佹佶佱佰佶侭佹", 274763924), pageNumber);
                                     }
                                     WebView2.DevTools.Dom.HtmlElement[] nodes = await header.XPathAsync(href);
                                     if (nodes.Length > 0)
                                     {
                                         resumeStep = 16;
                                         await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("㤿㥺㥧㥤㥺㤿㥴㤩㤹㤨㤵㤶㤶㤓㤴㤮㤵㤌㤳㤿㤭㥲㥳", 714291546));
-                                        int resumeCode = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                                        await Task.Delay(resumeCode * 1000);
+                                        int delaySeconds = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                                        await Task.Delay(delaySeconds * 1000);
                                         await nodes[0].EvaluateFunctionAsync(global::Module1.SERT("හඁගඟඁහඏෂ\u0DCD\u0DC8ෂ්ඉඈ", 610471329));
                                         Session.Page++;
                                         continue;
