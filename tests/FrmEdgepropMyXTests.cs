@@ -5,6 +5,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
+// the forms share one Mono WinForms driver and libgdiplus, which are not safe to drive from two threads at once
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Obsalin.Tests
 {
     public class FrmEdgepropMyXTests
